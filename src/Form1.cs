@@ -61,32 +61,38 @@ namespace dravalio.schoolmaster.hf_suhang_plan
 
             OleDbConnection cn = new OleDbConnection(ConStr);
             cn.Open();
-            int t = 0;
-            for (int r = 0; r < (jong.Length); r++)
+            try
             {
-                t = 0;
-                // Removing "]" keeps the name inside its brackets, and the term is bound as a
-                // parameter. The ordering keeps equal units next to each other, which the row-span
-                // runs below depend on.
-                string query = "Select sdan, anae, ayung, asigim, asigiw, ayu From [" + jong[r].Trim().Replace("]", "") + "] where ahak = ? order by sno, sdan, asigim, asigiw";
-                OleDbCommand cmd = new OleDbCommand(query, cn);
-                cmd.Parameters.AddWithValue("@ahak", stakg);
-                OleDbDataReader red = cmd.ExecuteReader();
-                while (red.Read()) //불러오기 시작
+                int t = 0;
+                for (int r = 0; r < (jong.Length); r++)
                 {
-                    lsgwa.Add(jong[r]);
-                    lsdan.Add(red[0].ToString());
-                    lsnae.Add(red[1].ToString());
-                    lsyong.Add(red[2].ToString());
-                    // Yields text such as "3월 2주".
-                    lssigin.Add(red[3].ToString() + "월 "+red[4].ToString()+"주");
-                    lsbangbup.Add(red[5].ToString());
-                    t++;
+                    t = 0;
+                    // Removing "]" keeps the name inside its brackets, and the term is bound as a
+                    // parameter. The ordering keeps equal units next to each other, which the row-span
+                    // runs below depend on.
+                    string query = "Select sdan, anae, ayung, asigim, asigiw, ayu From [" + jong[r].Trim().Replace("]", "") + "] where ahak = ? order by sno, sdan, asigim, asigiw";
+                    OleDbCommand cmd = new OleDbCommand(query, cn);
+                    cmd.Parameters.AddWithValue("@ahak", stakg);
+                    OleDbDataReader red = cmd.ExecuteReader();
+                    while (red.Read()) //불러오기 시작
+                    {
+                        lsgwa.Add(jong[r]);
+                        lsdan.Add(red[0].ToString());
+                        lsnae.Add(red[1].ToString());
+                        lsyong.Add(red[2].ToString());
+                        // Yields text such as "3월 2주".
+                        lssigin.Add(red[3].ToString() + "월 "+red[4].ToString()+"주");
+                        lsbangbup.Add(red[5].ToString());
+                        t++;
+                    }
+                    red.Close();                   
+                    relcalajf[r] = t;
                 }
-                red.Close();                   
-                relcalajf[r] = t;
             }
-            cn.Close();
+            finally
+            {
+                cn.Close();
+            }
 
             ///아래 불러오기....
 
