@@ -44,7 +44,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             string[] jong = subjlist; //sdan, anae, ayung, asigim, asigiw, ayu
             string first_subj = jong[0].ToString();
             string stakg = ahakgi;
-            string doK = "수행평가 계획";
+            string doctitle = "수행평가 계획";
             g_siilsu_get.Form1 f = new g_siilsu_get.Form1(1); //과목인자가 1인 객체 생성한다
 
             List<string> lsgwa = new List<string>(150);//수행평가 항목과목 배열 넣기
@@ -57,7 +57,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             List<string> lsjuzone = new List<string>(150);
             List<string> lsdanzone = new List<string>(150);
             // Rows read per subject, in input order. Used only for the totals line.
-            int[] relcalajf = new int[jong.Length];// 실제 불러온 과갯수별로 배열방 1개씩 할당하는 배열
+            int[] subjrowcount = new int[jong.Length];// 실제 불러온 과갯수별로 배열방 1개씩 할당하는 배열
 
             OleDbConnection cn = new OleDbConnection(ConStr);
             cn.Open();
@@ -86,7 +86,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
                         t++;
                     }
                     red.Close();                   
-                    relcalajf[r] = t;
+                    subjrowcount[r] = t;
                 }
             }
             finally
@@ -96,10 +96,10 @@ namespace dravalio.schoolmaster.hf_suhang_plan
 
             ///아래 불러오기....
 
-            int jcount = 1;
+            int gwacount = 1;
             // "レ" is a sentinel for "no previous row yet". A subject literally named "レ" would be
             // taken as that sentinel.
-            string tc2 = "レ";
+            string pregwa = "レ";
 
 
             // Walks backward and writes each run's length when the run ends, then reverses the
@@ -107,80 +107,80 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             // A,A,B this gives ["2","0","1"].
             for (int y = lsgwa.Count - 1; y >= 0; y--) //과목이름        LIST 맨뒤에서부터카운트
             {
-                if (tc2 != "レ")
+                if (pregwa != "レ")
                 {
-                    if ((lsgwa[y] == tc2))         //직전의 목록과 같은 과목이 있다면,
+                    if ((lsgwa[y] == pregwa))         //직전의 목록과 같은 과목이 있다면,
                     {
 
                         lsjuzone.Add("0");
-                        jcount++;
+                        gwacount++;
                     }
                     else                        //전혀 없던 과목이면        
                     {
-                        lsjuzone.Add(jcount.ToString());
-                        jcount = 1;                     //다음을 위해서 초기화여...
-                        tc2 = lsgwa[y];
+                        lsjuzone.Add(gwacount.ToString());
+                        gwacount = 1;                     //다음을 위해서 초기화여...
+                        pregwa = lsgwa[y];
                         
                     }
                 }
                 else                      
                 {
-                    tc2 = lsgwa[y];
+                    pregwa = lsgwa[y];
 
                 }
             }
-            if (tc2 != "レ") //마지막자료 추가를 위해서 일단도리도리 ok
+            if (pregwa != "レ") //마지막자료 추가를 위해서 일단도리도리 ok
             {
-                lsjuzone.Add(jcount.ToString());
+                lsjuzone.Add(gwacount.ToString());
              }
             lsjuzone.Reverse();// array.reverse         LIST.Reverse();
 
 
-            int kcount = 1;
-            string tc1 = "レ";
-            string tc1gw = "";
+            int dancount = 1;
+            string predan = "レ";
+            string predangwa = "";
             // Same run counting for units. A run also breaks when the subject changes, so equal
             // unit names in different subjects never merge.
             for (int y = lsdan.Count - 1; y >= 0; y--)// 단원이름     LIST 맨뒤에서부터카운트
             {
-                if (tc1 != "レ")
+                if (predan != "レ")
                 {
-                    if ((lsdan[y] == tc1) && (lsgwa[y] == tc1gw))         //직전의 목록과 같은 과목이 있다면,
+                    if ((lsdan[y] == predan) && (lsgwa[y] == predangwa))         //직전의 목록과 같은 과목이 있다면,
                     {
 
                        lsdanzone.Add("0");
-                        kcount++;
+                        dancount++;
                     }
                     else                        //전혀 없던 과목이면        
                     {
-                        lsdanzone.Add(kcount.ToString());
-                        kcount = 1;                     //다음을 위해서 초기화여...
-                        tc1 = lsdan[y];
-                        tc1gw = lsgwa[y];
+                        lsdanzone.Add(dancount.ToString());
+                        dancount = 1;                     //다음을 위해서 초기화여...
+                        predan = lsdan[y];
+                        predangwa = lsgwa[y];
                     }
                 }
                 else
                 {
-                    tc1 = lsdan[y];
-                    tc1gw = lsgwa[y];
+                    predan = lsdan[y];
+                    predangwa = lsgwa[y];
                 }
             }
-            if (tc1 != "レ") //마지막자료 추가를 위해서 일단도리도리 ok
+            if (predan != "レ") //마지막자료 추가를 위해서 일단도리도리 ok
             {
-                lsdanzone.Add(kcount.ToString());
+                lsdanzone.Add(dancount.ToString());
             }
 
             lsdanzone.Reverse();
 
 
-            // kt is the number of 30-row pages: 0–29 rows give 1 and 30–59 give 2. At 1470 rows or
+            // pagecount is the number of 30-row pages: 0–29 rows give 1 and 30–59 give 2. At 1470 rows or
             // more it stays 1.
-            int kt = 1;
+            int pagecount = 1;
             for (int i = 1; i < 50; i++)
             {
                 if (((i * 30) > (lsdan.Count)))
                 {
-                    kt = i;
+                    pagecount = i;
                     break;
                 }
             }
@@ -191,27 +191,27 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             //hml과 지도HML 문서포맷이 동일하다는 전재하의 문서생성코드작성
 
 
-            int t1 = 68742;  //행의 높이의 합이 이것으로 문서 쪽 수가 결정됨...
-            // Row height is the page height sum divided by rows per page. For 45 rows, kt=2,
-            // t22=23 and the height is 68742/24=2864. For 10 rows it is 5728, which is capped to
+            int heightsum = 68742;  //행의 높이의 합이 이것으로 문서 쪽 수가 결정됨...
+            // Row height is the page height sum divided by rows per page. For 45 rows, pagecount=2,
+            // pagerows=23 and the height is 68742/24=2864. For 10 rows it is 5728, which is capped to
             // 4000.
-            int t22 = (lsdan.Count + 1) / kt;
-            int t221 = 0;
+            int pagerows = (lsdan.Count + 1) / pagecount;
+            int pageextra = 0;
 
-            if (kt != 1)
+            if (pagecount != 1)
             {
-                if (((lsdan.Count + 1) % kt) > 0)
+                if (((lsdan.Count + 1) % pagecount) > 0)
                 {
-                    t221 = 1;
+                    pageextra = 1;
                 }
             }
 
-            int t23 = t1 / (t22 + 1 + t221);
-            if (t23 > 4000)
+            int rowheight = heightsum / (pagerows + 1 + pageextra);
+            if (rowheight > 4000)
             {
-                t23 = 4000;
+                rowheight = 4000;
             }
-            string t2 = t23.ToString();   //행의 높이는 4000을 상한으로한다
+            string rowheighttext = rowheight.ToString();   //행의 높이는 4000을 상한으로한다
             //모든 표작성은 구분자를 이용해서 치환으로 작성
 
             //여기부터 파일 조각으로 작성
@@ -219,17 +219,17 @@ namespace dravalio.schoolmaster.hf_suhang_plan
 
             //파일에서 읽어오는 조각
 
-            string l1 = @".\prt_db\suh_subj\sisucheck_pfdb_"; //plan file db
+            string pfdb = @".\prt_db\suh_subj\sisucheck_pfdb_"; //plan file db
 
-            string page2 = f.get_fromfile((l1 + "2tablehead"));
+            string tablehead = f.get_fromfile((pfdb + "2tablehead"));
 
-            string row1 = f.get_fromfile((l1 + "3row1"));
+            string row1 = f.get_fromfile((pfdb + "3row1"));
 
-            string row2 = f.get_fromfile((l1 + "3row2"));
+            string row2 = f.get_fromfile((pfdb + "3row2"));
 
-            string celljuz = f.get_fromfile((l1 + "cellsubj2"));
+            string celljuz = f.get_fromfile((pfdb + "cellsubj2"));
 
-            string celldan = f.get_fromfile((l1 + "celldan2"));
+            string celldan = f.get_fromfile((pfdb + "celldan2"));
             
         
             StringBuilder builder = new StringBuilder(400000);
@@ -244,9 +244,9 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             string namesini = IniControl.getIni(@".\inis.ini", "ayear", "ayear");
 
             //<분문서 시작 - 부 문서앞 -부분 - string으로 전송>
-            builder.Append(f.get_fromfile((l1 + "1pre")));
-            builder.Append(page2);
-            builder.Replace(@"レ교과지도계획", doK); //준비된 필드가 별로 없어서 이 명령어만 사용
+            builder.Append(f.get_fromfile((pfdb + "1pre")));
+            builder.Append(tablehead);
+            builder.Replace(@"レ교과지도계획", doctitle); //준비된 필드가 별로 없어서 이 명령어만 사용
             // Otherwise the user value must hold at least one '_', or userinarray[1] throws.
             if (year == "0") //학년도
             {
@@ -257,26 +257,26 @@ namespace dravalio.schoolmaster.hf_suhang_plan
                 builder.Replace(@"レ학년", f.get_text("<" + stakg + "학기> " + userinarray[0] + " " + userinarray[1]));
             } 
 
-            string panda11 = "평가단계: ";
+            string pdantext = "평가단계: ";
             if (pandangijun == "")
             {
                 // Only the first character of pdan is read, so at most 9 stages. pgijun needs at
                 // least that many 'レ'-separated entries.
-                char setcaan1 = IniControl.getIni(@".\suh.ini", "suhang", "pdan")[0];
-                int caan1 = int.Parse(setcaan1.ToString());
+                char pdanchar = IniControl.getIni(@".\suh.ini", "suhang", "pdan")[0];
+                int pdancount = int.Parse(pdanchar.ToString());
 
-                string[] bupchicaan = IniControl.getIni(@".\suh.ini", "suhang", "pgijun").Split('レ');
+                string[] pgijunarray = IniControl.getIni(@".\suh.ini", "suhang", "pgijun").Split('レ');
 
-                for (int p = 0; p < caan1; p++)
+                for (int p = 0; p < pdancount; p++)
                 {
-                    panda11 = panda11 + bupchicaan[p] + "-";
+                    pdantext = pdantext + pgijunarray[p] + "-";
                 }
             }
             else
             {
-                panda11 = panda11 + pandangijun;
+                pdantext = pdantext + pandangijun;
             }
-                builder.Replace(@"レ학교", f.get_text(panda11.TrimEnd('-')));//주의 스트링을 넣어주는 것임..!!!
+                builder.Replace(@"レ학교", f.get_text(pdantext.TrimEnd('-')));//주의 스트링을 넣어주는 것임..!!!
 
             // 폰트치환
             string[] gyangsicarray = IniControl.getIni(@".\printhml.ini", "gyangsic", "gfont").Split('ロ');
@@ -294,7 +294,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
                 builder.Replace(@"レ배경색4", bgsic4);
 
             //높이치환
-            builder.Replace(@"レ높", t2);
+            builder.Replace(@"レ높", rowheighttext);
             #endregion
 
             #region 셀존치환
@@ -318,14 +318,14 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             string celljuzs2 = @""" />";
             // Each subject block gets one zone over columns 0–6. Data rows start at address 3, so
             // lengths 2 and 1 give rows 3–4 and 5–5.
-            int roso3 = 3;
-            int roso2 = 2;
+            int zonestart = 3;
+            int zoneend = 2;
             string cellzonestr = "";
             for (int l = 0; l < (cllist.Count); l++) // 0부터 끝
             {
-                roso2 += cllist[l];
-                cellzonestr = cellzonestr + celljuzs + roso2 + celljuzs1 + roso3 + celljuzs2;
-                roso3 += cllist[l];
+                zoneend += cllist[l];
+                cellzonestr = cellzonestr + celljuzs + zoneend + celljuzs1 + zonestart + celljuzs2;
+                zonestart += cllist[l];
 
             }
             
@@ -333,101 +333,101 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             #endregion
             #region 표작성
             //본문 부분은 무한 작성으로 함...          //---------------------------무한쓰기루틴--------------
-            StringBuilder cellarray = new StringBuilder(10000); //각 셀 문자열을 취할 스트링
+            StringBuilder rowbuilder = new StringBuilder(10000); //각 셀 문자열을 취할 스트링
 
             // Incremented before use, so the first data row gets address 3, matching the zones
             // above.
-            int rozero = 2;
+            int rowaddr = 2;
 
             for (int y = 0; y < (lsdan.Count); y++) //불러온 항목 수만큼 쓰기 반복
             {
-                rozero++;
+                rowaddr++;
                 if (y != 0)
                 {
-                    cellarray.Append(row2); //첫번째 루프가 아니면 
+                    rowbuilder.Append(row2); //첫번째 루프가 아니면 
                 }
                 else
                 {
-                    cellarray.Append(row1); //첫째줄이면
+                    rowbuilder.Append(row1); //첫째줄이면
                 }
                 //주셀치환 시작
                 if (lsjuzone[y] == "0")
                 {
                     // For rows covered by a span above, the whole subject cell is removed. This
                     // works only when the template holds the cellsubj2 text exactly.
-                    cellarray.Replace(celljuz, ""); //줄 스팬 명령어가 0일경우 그 명령어를 지운다
+                    rowbuilder.Replace(celljuz, ""); //줄 스팬 명령어가 0일경우 그 명령어를 지운다
                 }
                 else
                 {
-                    cellarray.Replace(@"レ로스팬주", lsjuzone[y]); //로우스팬이 지정 문자열 있던 곳에 로스팬에 오는 문자열을 넣는다
+                    rowbuilder.Replace(@"レ로스팬주", lsjuzone[y]); //로우스팬이 지정 문자열 있던 곳에 로스팬에 오는 문자열을 넣는다
 
                 }
                 //단셀 치환 시작
                 if (lsdanzone[y] == "0")
                 {
-                    cellarray.Replace(celldan, ""); //줄 스팬 명령어가 0일경우 그 명령어를 지운다
+                    rowbuilder.Replace(celldan, ""); //줄 스팬 명령어가 0일경우 그 명령어를 지운다
                 }
                 else
                 {
-                    cellarray.Replace(@"レ로스팬단", lsdanzone[y]); //로우스팬이 지정 문자열 있던 곳에 로스팬에 오는 문자열을 넣는다
+                    rowbuilder.Replace(@"レ로스팬단", lsdanzone[y]); //로우스팬이 지정 문자열 있던 곳에 로스팬에 오는 문자열을 넣는다
                 }
 
                 // Any span markers still left after the replacements above become 1.
-                cellarray.Replace(@"レ로스팬단", "1");
-                cellarray.Replace(@"レ로스팬주", "1"); //줄 스팬은 결정하지 않았음즉 셀 정리중에 있는 나머지
+                rowbuilder.Replace(@"レ로스팬단", "1");
+                rowbuilder.Replace(@"レ로스팬주", "1"); //줄 스팬은 결정하지 않았음즉 셀 정리중에 있는 나머지
                
-                cellarray.Replace(@"レ과", (lsgwa[y].ToString()));
-                cellarray.Replace(@"レ단", f.get_text(lsdan[y]));
-                cellarray.Replace(@"レ내", f.get_text(lsnae[y]));
-                cellarray.Replace(@"レ영", f.get_text(lsyong[y]));
-                cellarray.Replace(@"レ시", f.get_text(lssigin[y]));
-                cellarray.Replace(@"レ방", f.get_text(lsbangbup[y]));
-                cellarray.Replace(@"レ높", t2);
-                cellarray.Replace(@"レ로에", rozero.ToString());
-                builder.Append(cellarray);
+                rowbuilder.Replace(@"レ과", (lsgwa[y].ToString()));
+                rowbuilder.Replace(@"レ단", f.get_text(lsdan[y]));
+                rowbuilder.Replace(@"レ내", f.get_text(lsnae[y]));
+                rowbuilder.Replace(@"レ영", f.get_text(lsyong[y]));
+                rowbuilder.Replace(@"レ시", f.get_text(lssigin[y]));
+                rowbuilder.Replace(@"レ방", f.get_text(lsbangbup[y]));
+                rowbuilder.Replace(@"レ높", rowheighttext);
+                rowbuilder.Replace(@"レ로에", rowaddr.ToString());
+                builder.Append(rowbuilder);
                 // Replace acts on the whole buffer, so it must be emptied before the next row.
-                cellarray.Remove(0, cellarray.Length); //테이블에 할당된 데이터 한번 쓰고 지우기...
+                rowbuilder.Remove(0, rowbuilder.Length); //테이블에 할당된 데이터 한번 쓰고 지우기...
             }
 
             //맨끝행 문자열 전환
-            string row3 = f.get_fromfile((l1 + "3row3"));
+            string row3 = f.get_fromfile((pfdb + "3row3"));
             // The totals row takes the address after the last data row.
-            rozero++;
+            rowaddr++;
 
 
-            cellarray.Append(row3);
+            rowbuilder.Append(row3);
             //레합을 치환하는 명령으로 바뀜
             string hap = "▶ " + ahakgi + "학기 계: ";
             for (int r = 0; r < (jong.Length); r++)
             {
                 // Builds text such as "▶ 1학기 계: 국어(3), 과학(2),". Trim and TrimEnd(',') then drop
                 // the trailing comma.
-                hap = hap + jong[r] + "(" + relcalajf[r].ToString() + "), ";
+                hap = hap + jong[r] + "(" + subjrowcount[r].ToString() + "), ";
             }
-            cellarray.Replace(@"レ합", (hap.Trim()).TrimEnd(','));
+            rowbuilder.Replace(@"レ합", (hap.Trim()).TrimEnd(','));
 
-            cellarray.Replace(@"レ높", t2);
-            cellarray.Replace(@"レ로에", rozero.ToString());
-            builder.Append(cellarray);
-            cellarray.Remove(0, cellarray.Length);
+            rowbuilder.Replace(@"レ높", rowheighttext);
+            rowbuilder.Replace(@"レ로에", rowaddr.ToString());
+            builder.Append(rowbuilder);
+            rowbuilder.Remove(0, rowbuilder.Length);
 
 
             #endregion
             #region 끝무문
             // Addresses start at 0, so the row count is the last address plus one.
-            int roe = rozero + 1;
+            int rowcount = rowaddr + 1;
             //문서에 순서대로 붙이기 모두 끝남
-            builder.Replace(@"レ로카운트", roe.ToString()); // 로우 갯수 문자열 삽입
-            builder.Replace(@"レ엔드로", rozero.ToString()); // 엔드 로우번호 문자열 삽입
+            builder.Replace(@"レ로카운트", rowcount.ToString()); // 로우 갯수 문자열 삽입
+            builder.Replace(@"レ엔드로", rowaddr.ToString()); // 엔드 로우번호 문자열 삽입
 
 
-            builder.Append(f.get_fromfile((l1 + "5tail")));
+            builder.Append(f.get_fromfile((pfdb + "5tail")));
             #endregion
             #region  파일저장
             //파일저장 9. 준비된 문서 전명령어를 builder에 저장했으니 이제 파일로 저장
-            StreamWriter sw88 = new StreamWriter(@".\hwp\수행평가계획_" + ahakgi + "학기.hwp");
-            sw88.Write(builder);
-            sw88.Close();
+            StreamWriter sw = new StreamWriter(@".\hwp\수행평가계획_" + ahakgi + "학기.hwp");
+            sw.Write(builder);
+            sw.Close();
 
             ////파일 실행
             Process.Start(@".\hwp\수행평가계획_" + ahakgi + "학기.hwp");
