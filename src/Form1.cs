@@ -41,9 +41,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
         /// </summary>
         public void save_suhang_subjplan_hml(string[] subjlist, string ahakgi, string pandangijun)
         {
-            string[] jong = subjlist; //sdan, anae, ayung, asigim, asigiw, ayu
-            string first_subj = jong[0].ToString();
-            string stakg = ahakgi;
+            string first_subj = subjlist[0];
             string doctitle = "수행평가 계획";
             g_siilsu_get.Form1 f = new g_siilsu_get.Form1(1); //과목인자가 1인 객체 생성한다
 
@@ -57,26 +55,26 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             List<string> lsjuzone = new List<string>(150);
             List<string> lsdanzone = new List<string>(150);
             // Rows read per subject, in input order. Used only for the totals line.
-            int[] subjrowcount = new int[jong.Length];// 실제 불러온 과갯수별로 배열방 1개씩 할당하는 배열
+            int[] subjrowcount = new int[subjlist.Length];// 실제 불러온 과갯수별로 배열방 1개씩 할당하는 배열
 
             OleDbConnection cn = new OleDbConnection(ConStr);
             cn.Open();
             try
             {
                 int t = 0;
-                for (int r = 0; r < (jong.Length); r++)
+                for (int r = 0; r < (subjlist.Length); r++)
                 {
                     t = 0;
                     // Removing "]" keeps the name inside its brackets, and the term is bound as a
                     // parameter. The ordering keeps equal units next to each other, which the row-span
                     // runs below depend on.
-                    string query = "Select sdan, anae, ayung, asigim, asigiw, ayu From [" + jong[r].Trim().Replace("]", "") + "] where ahak = ? order by sno, sdan, asigim, asigiw";
+                    string query = "Select sdan, anae, ayung, asigim, asigiw, ayu From [" + subjlist[r].Trim().Replace("]", "") + "] where ahak = ? order by sno, sdan, asigim, asigiw";
                     OleDbCommand cmd = new OleDbCommand(query, cn);
-                    cmd.Parameters.AddWithValue("@ahak", stakg);
+                    cmd.Parameters.AddWithValue("@ahak", ahakgi);
                     OleDbDataReader red = cmd.ExecuteReader();
                     while (red.Read()) //불러오기 시작
                     {
-                        lsgwa.Add(jong[r]);
+                        lsgwa.Add(subjlist[r]);
                         lsdan.Add(red[0].ToString());
                         lsnae.Add(red[1].ToString());
                         lsyong.Add(red[2].ToString());
@@ -240,8 +238,6 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             string year = IniControl.getIni(@".\usd.ini", "login", "ayear");
             string userin = IniControl.getIni(@".\usd.ini", "login", "user");
             string[] userinarray = userin.Split('_');
-            string user1 = IniControl.getIni(@".\usd.ini", "login", "aname");
-            string namesini = IniControl.getIni(@".\inis.ini", "ayear", "ayear");
 
             //<분문서 시작 - 부 문서앞 -부분 - string으로 전송>
             builder.Append(f.get_fromfile((pfdb + "1pre")));
@@ -250,11 +246,11 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             // Otherwise the user value must hold at least one '_', or userinarray[1] throws.
             if (year == "0") //학년도
             {
-                builder.Replace(@"レ학년", f.get_text("<" + stakg + "학기> "));
+                builder.Replace(@"レ학년", f.get_text("<" + ahakgi + "학기> "));
             }
             else
             {
-                builder.Replace(@"レ학년", f.get_text("<" + stakg + "학기> " + userinarray[0] + " " + userinarray[1]));
+                builder.Replace(@"レ학년", f.get_text("<" + ahakgi + "학기> " + userinarray[0] + " " + userinarray[1]));
             } 
 
             string pdantext = "평가단계: ";
@@ -287,11 +283,9 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             builder.Replace(@"レ폰트5", gyangsicarray[2]);
             builder.Replace(@"レ폰트6", gyangsicarray[1]);
             //색치환
-            string bgsic1 =  gyangsicarray[5];
-            builder.Replace(@"レ배경색1", bgsic1);
+            builder.Replace(@"レ배경색1", gyangsicarray[5]);
 
-            string bgsic4 = "16777215";
-                builder.Replace(@"レ배경색4", bgsic4);
+            builder.Replace(@"レ배경색4", "16777215");
 
             //높이치환
             builder.Replace(@"レ높", rowheighttext);
@@ -376,7 +370,7 @@ namespace dravalio.schoolmaster.hf_suhang_plan
                 rowbuilder.Replace(@"レ로스팬단", "1");
                 rowbuilder.Replace(@"レ로스팬주", "1"); //줄 스팬은 결정하지 않았음즉 셀 정리중에 있는 나머지
                
-                rowbuilder.Replace(@"レ과", (lsgwa[y].ToString()));
+                rowbuilder.Replace(@"レ과", lsgwa[y]);
                 rowbuilder.Replace(@"レ단", f.get_text(lsdan[y]));
                 rowbuilder.Replace(@"レ내", f.get_text(lsnae[y]));
                 rowbuilder.Replace(@"レ영", f.get_text(lsyong[y]));
@@ -398,11 +392,11 @@ namespace dravalio.schoolmaster.hf_suhang_plan
             rowbuilder.Append(row3);
             //레합을 치환하는 명령으로 바뀜
             string hap = "▶ " + ahakgi + "학기 계: ";
-            for (int r = 0; r < (jong.Length); r++)
+            for (int r = 0; r < (subjlist.Length); r++)
             {
                 // Builds text such as "▶ 1학기 계: 국어(3), 과학(2),". Trim and TrimEnd(',') then drop
                 // the trailing comma.
-                hap = hap + jong[r] + "(" + subjrowcount[r].ToString() + "), ";
+                hap = hap + subjlist[r] + "(" + subjrowcount[r].ToString() + "), ";
             }
             rowbuilder.Replace(@"レ합", (hap.Trim()).TrimEnd(','));
 
